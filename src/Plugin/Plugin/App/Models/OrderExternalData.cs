@@ -1,0 +1,9 @@
+using System;
+
+namespace Plugin.App.Models
+{
+    public class OrderExternalData
+    {
+        public Guid PreviousCustomerId { get; set; }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Reactive.Linq;
+using Plugin.App.Extensions;
+using Plugin.App.Helpers;
+using Plugin.App.Wpf.Models;
+using Plugin.App.Wpf.ViewModels;
+using Plugin.App.Wpf.Views;
+using Resto.Front.Api.Data.Orders;
+using Resto.Front.Api.Data.Payments;
+using Resto.Front.Api.Extensions;
+
+namespace Plugin.App.Processors
+{
+    internal class SyncProcessor : IDisposable
+    {
+        private readonly IDisposable subscription;
+
+        internal SyncProcessor()
+        {
+            //Добавление операции в плагины
+            subscription = PluginContext.Operations.AddButtonToPluginsMenu("Синхронизировать склады", TrySyncStores);
+        }
+
+        private static void TrySyncStores((Resto.Front.Api.UI.IViewManager viewManager, Resto.Front.Api.IReceiptPrinter receiptPrinter) arg)
+        {
+            var groups = PluginContext.StoreIikoClient.GetStores();
+
+            if (groups == null)
+            {
+                arg.viewManager.ShowOkPopup("Ошибка", "Не удалось получить список складов списания на с POS-сервера");
+                return;
+            }
+
+            if (!PluginContext.StoreClient.SendStores(groups))
+            {
+                arg.viewManager.ShowOkPopup("Ошибка", "Не удалось отправить список складов списания на сервер школ");
+                return;
+            }
+
+            arg.viewManager.ShowOkPopup("Синхронизация завершена", "Список складов списания отправлен на сервер школ");
+        }
+
+        public void Dispose()
+        {
+            subscription.Dispose();
+        }
+    }
+}
