@@ -2,7 +2,6 @@ using System.Linq;
 using Plugin.App.Models;
 using Resto.Front.Api.Data.Brd;
 using Resto.Front.Api.Data.Orders;
-using Resto.Front.Api.Extensions;
 
 namespace Plugin.App.Extensions
 {

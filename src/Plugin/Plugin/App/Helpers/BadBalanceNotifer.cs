@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Plugin.App.Extensions;
 using Resto.Front.Api.Data.Orders;
-using Resto.Front.Api.Extensions;
 using SchoolRestClients.Models;
 
 namespace Plugin.App.Helpers

@@ -1,4 +1,5 @@
 using System;
+using Plugin.App.Extensions;
 using SchoolRestClients.Models;
 
 namespace Plugin.App.Helpers

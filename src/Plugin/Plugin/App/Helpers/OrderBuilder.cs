@@ -4,7 +4,6 @@ using Plugin.App.Models;
 using Plugin.App.Extensions;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Payments;
-using Resto.Front.Api.Extensions;
 using SchoolRestClients.Models;
 
 namespace Plugin.App.Helpers

@@ -7,7 +7,6 @@ using Plugin.App.Wpf.ViewModels;
 using Plugin.App.Wpf.Views;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Payments;
-using Resto.Front.Api.Extensions;
 
 namespace Plugin.App.Processors
 {

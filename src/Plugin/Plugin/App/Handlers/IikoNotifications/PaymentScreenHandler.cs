@@ -9,14 +9,11 @@ using Plugin.App.Wpf.Models;
 using Plugin.App.Wpf.ViewModels;
 using Plugin.App.Wpf.Views;
 using Resto.Front.Api;
-using Resto.Front.Api.Attributes.JetBrains;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Organization;
-using Resto.Front.Api.Extensions;
 using Resto.Front.Api.OperationContexts;
 using Resto.Front.Api.UI;
 using OrderExtensions = Plugin.App.Extensions.OrderExtensions;
-using CaptionActionScreen = Plugin.App.Wpf.Views.CaptionActionScreen;
 using IView = Plugin.App.Wpf.Views.IView;
 
 namespace Plugin.App.Handlers.IikoNotifications

@@ -1,0 +1,10 @@
+namespace IikoServerClients.Models
+{
+    public class PosAuthenticateData
+    {
+        public string Login { get; set; }
+        public string Password { get; set; }
+        public int? Port { get; set; }
+        public string Server { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Plugin.App.Wpf.Views
+{
+    public interface IView
+    {
+        bool? ShowDialog();
+        void Close();
+    }
+}

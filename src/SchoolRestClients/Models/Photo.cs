@@ -1,0 +1,7 @@
+namespace SchoolRestClients.Models
+{
+    public class Photo
+    {
+        public string Url { get; set; }
+    }
+}
