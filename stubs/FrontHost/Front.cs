@@ -25,7 +25,7 @@ namespace FrontHost
         private readonly Subject<IScreen> screenChanged = new Subject<IScreen>();
         private readonly Subject<PaymentScreenArgs> navigatingToPaymentScreen = new Subject<PaymentScreenArgs>();
         private readonly List<Order> orders = new List<Order>();
-        private readonly Dictionary<Guid, Client> clients = new Dictionary<Guid, Client>();
+        private readonly Dictionary<Guid, Guid> clients = new Dictionary<Guid, Guid>();
         private IFrontPlugin plugin;
 
         public Front(string configsDirectory)
@@ -59,20 +59,18 @@ namespace FrontHost
                 case "order":
                     Current = new Order { Number = orders.Count + 1 };
                     orders.Add(Current);
-                    Print($"заказ {Current.Number} открыт");
                     screenChanged.OnNext(new OrderEditScreen { Order = Current });
                     break;
                 case "add":
                     Current.Items.Add(new ProductItem { Name = words[2] });
                     Current.ResultSum += decimal.Parse(words[1]);
-                    Print($"заказ {Current.Number}: {words[2]}, сумма {Current.ResultSum}");
-                    orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(Current));
+                    OnOrderChanged();
                     break;
                 case "guest":
                     Current.CustomerIds.Clear();
                     if (words[1] != "-")
                         Current.CustomerIds.Add(GetClientId(Guid.Parse(words[1])));
-                    orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(Current));
+                    OnOrderChanged();
                     break;
                 case "screen":
                     screenChanged.OnNext(new OrderEditScreen { Order = Current });
@@ -90,14 +88,10 @@ namespace FrontHost
                     break;
                 case "close":
                     Current.Status = OrderStatus.Closed;
-                    Print($"заказ {Current.Number} закрыт");
-                    orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(Current));
+                    OnOrderChanged();
                     break;
                 case "menu":
                     Menu[int.Parse(words[1]) - 1].Callback((this, null));
-                    break;
-                default:
-                    Print("команды: order, add <цена> <название>, guest <iikoBizId>|-, screen, pay, close, menu <n>, quit");
                     break;
             }
         }
@@ -111,16 +105,14 @@ namespace FrontHost
             }
         }
 
+        private void OnOrderChanged() => orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(Current));
+
         private Guid GetClientId(Guid iikoBizId)
         {
-            var client = clients.Values.FirstOrDefault(item => item.IikoBizId == iikoBizId);
-            if (client == null)
-            {
-                client = new Client { IikoBizId = iikoBizId };
-                clients.Add(client.Id, client);
-            }
-
-            return client.Id;
+            var id = clients.FirstOrDefault(client => client.Value == iikoBizId).Key;
+            if (id == Guid.Empty)
+                clients.Add(id = Guid.NewGuid(), iikoBizId);
+            return id;
         }
 
         public void AddNotificationMessage(string message, string source, TimeSpan timeout) => Print($"notification [{source}]: {message}");
@@ -144,7 +136,7 @@ namespace FrontHost
                 edit((Current, this));
         }
 
-        public IClient GetClientById(Guid id) => clients[id];
+        public IClient GetClientById(Guid id) => new Client { IikoBizId = clients[id] };
 
         public IOrder GetOrderById(Guid id) => orders.First(order => order.Id == id);
 
@@ -207,7 +199,6 @@ namespace FrontHost
 
     public class Client : IClient
     {
-        public Guid Id { get; } = Guid.NewGuid();
         public Guid IikoBizId { get; set; }
     }
 

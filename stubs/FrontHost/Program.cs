@@ -1,15 +1,18 @@
-// Stand-in for iikoFront: starts the plug-in, then reads commands from standard input.
+// Stand-in for iikoFront: starts the server stand-ins and the plug-in, then reads commands from standard input.
 using System;
+using System.Linq;
 using System.Text;
 
 namespace FrontHost
 {
     public static class Program
     {
-        public static void Main()
+        public static void Main(string[] args)
         {
             Console.InputEncoding = Console.OutputEncoding = new UTF8Encoding(false);
-            using (var front = new Front(AppDomain.CurrentDomain.BaseDirectory))
+            var directory = AppDomain.CurrentDomain.BaseDirectory;
+            using (args.Contains("--no-servers") ? null : new Servers(directory))
+            using (var front = new Front(directory))
             {
                 front.Start();
                 string line;

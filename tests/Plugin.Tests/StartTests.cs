@@ -9,11 +9,12 @@ namespace Plugin.Tests
     public class StartTests
     {
         [Fact]
-        public void StartsFromConfigWithSyncButton()
+        public void StartsFromConfigWithSyncButtonWhenSchoolServerIsDown()
         {
             using (var front = Till.Start())
             {
                 Assert.Equal("Синхронизировать склады", front.Menu.Single().Caption);
+                Assert.Contains("error [SchoolPlugin]: Ошибка при установке статуса активности плагина", front.Output);
             }
         }
 
