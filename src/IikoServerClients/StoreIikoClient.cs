@@ -22,10 +22,14 @@ namespace IikoServerClients
         {
             try
             {
-                using (var httpClient = new HttpClient { BaseAddress = GetBaseAddress() })
+                var server = new UriBuilder(authenticateData.Server.Contains("://") ? authenticateData.Server : "http://" + authenticateData.Server);
+                server.Port = authenticateData.Port ?? server.Port;
+                var hash = SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(authenticateData.Password));
+
+                using (var httpClient = new HttpClient { BaseAddress = server.Uri })
                 {
                     var key = httpClient.GetStringAsync(
-                        $"resto/api/auth?login={Uri.EscapeDataString(authenticateData.Login)}&pass={GetPasswordHash()}").Result;
+                        $"resto/api/auth?login={Uri.EscapeDataString(authenticateData.Login)}&pass={string.Concat(hash.Select(b => b.ToString("x2")))}").Result;
                     try
                     {
                         var xml = httpClient.GetStringAsync($"resto/api/corporation/stores?key={key}").Result;
@@ -43,25 +47,6 @@ namespace IikoServerClients
             catch (Exception)
             {
                 return null;
-            }
-        }
-
-        private Uri GetBaseAddress()
-        {
-            var server = authenticateData.Server;
-            var builder = new UriBuilder(server.Contains("://") ? server : "http://" + server);
-            if (authenticateData.Port.HasValue)
-                builder.Port = authenticateData.Port.Value;
-
-            return builder.Uri;
-        }
-
-        private string GetPasswordHash()
-        {
-            using (var sha1 = SHA1.Create())
-            {
-                var hash = sha1.ComputeHash(Encoding.UTF8.GetBytes(authenticateData.Password));
-                return string.Concat(hash.Select(b => b.ToString("x2")));
             }
         }
     }

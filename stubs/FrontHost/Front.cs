@@ -105,7 +105,7 @@ namespace FrontHost
             }
         }
 
-        private void OnOrderChanged() => orderChanged.OnNext(new EntityChangedEventArgs<IOrder>(Current));
+        private void OnOrderChanged() => orderChanged.OnNext(new EntityChangedEventArgs<IOrder> { Entity = Current });
 
         private Guid GetClientId(Guid iikoBizId)
         {
@@ -143,11 +143,7 @@ namespace FrontHost
         public IReadOnlyList<IPaymentType> GetPaymentTypes() => new[] { new PaymentType() };
 
         public void AddPaymentItem(decimal sum, IPaymentItemAdditionalData additionalData, IPaymentType paymentType, IOrder order, ICredentials credentials)
-        {
-            var payment = $"{paymentType.Name} {sum} карта {(additionalData as IikoCard51PaymentItemAdditionalData)?.Credential}";
-            ((Order)order).Payments.Add(payment);
-            Print("оплата: " + payment);
-        }
+            => ((Order)order).Payments.Add($"{paymentType.Name} {sum} карта {((IikoCard51PaymentItemAdditionalData)additionalData).Credential}");
 
         public IDisposable AddButtonToPluginsMenu(string caption, Action<(IViewManager viewManager, IReceiptPrinter receiptPrinter)> callback)
         {

@@ -85,8 +85,7 @@ namespace FrontHost
                 return (200, null);
             }
 
-            lock (Received)
-                Received.Add($"{path} {body}");
+            Received.Add($"{path} {body}");
             return (200, null);
         }
 

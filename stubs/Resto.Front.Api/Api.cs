@@ -116,12 +116,7 @@ namespace Resto.Front.Api.Data.Common
 {
     public class EntityChangedEventArgs<T>
     {
-        public EntityChangedEventArgs(T entity)
-        {
-            Entity = entity;
-        }
-
-        public T Entity { get; }
+        public T Entity { get; set; }
     }
 }
 

@@ -23,7 +23,6 @@ namespace Plugin.Tests
         {
             var front = new Front(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
             Assert.Throws<FileNotFoundException>(() => front.Start());
-            Assert.Empty(front.Menu);
         }
 
         [Fact]

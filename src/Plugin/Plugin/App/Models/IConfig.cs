@@ -4,13 +4,13 @@ namespace Plugin.App.Models
 {
     public interface IConfig
     {
-        bool EnableAdvancedLogging { get; set; }
-        Guid MachineId { get; set; }
-        string ApiToken { get; set; }
-        string SchoolApiBaseUrl { get; set; }
-        string IikoDomen { get; set; }
-        int? IikoPort { get; set; }
-        string IikoLogin { get; set; }
-        string IikoPassword { get; set; }
+        bool EnableAdvancedLogging { get; }
+        Guid MachineId { get; }
+        string ApiToken { get; }
+        string SchoolApiBaseUrl { get; }
+        string IikoDomen { get; }
+        int? IikoPort { get; }
+        string IikoLogin { get; }
+        string IikoPassword { get; }
     }
 }
