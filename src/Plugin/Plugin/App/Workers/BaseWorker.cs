@@ -19,16 +19,13 @@ namespace Plugin.App.Workers
 
         private void TryElapsed()
         {
-            lock (timer)
+            try
             {
-                try
-                {
-                    Elapsed();
-                }
-                catch (Exception exception)
-                {
-                    PluginContext.Logger.Error(exception, "{Worker:l}: {Message:l}", name, exception.Message);
-                }
+                Elapsed();
+            }
+            catch (Exception exception)
+            {
+                PluginContext.Logger.Error(exception, "{Worker:l}: {Message:l}", name, exception.Message);
             }
         }
 
