@@ -14,7 +14,7 @@ namespace SchoolRestClients
 
         public string CachingFile(string url)
         {
-            var path = Path.Combine(directory, Uri.EscapeDataString(url));
+            var path = Path.Combine(directory, Uri.EscapeDataString(url).Replace('%', '_'));
             if (!File.Exists(path))
             {
                 var bytes = HttpClient.GetByteArrayAsync(url).Result;

@@ -189,6 +189,7 @@ namespace FrontHost
         public Guid Id { get; } = Guid.NewGuid();
         public decimal Amount => 1;
         public IProduct Product => this;
+        Guid IProduct.Id { get; } = Guid.NewGuid();
         public string Name { get; set; }
         public string Description => null;
     }

@@ -1,6 +1,5 @@
 // Stand-in for iikoFront: starts the server stand-ins and the plug-in, then reads commands from standard input.
 using System;
-using System.Linq;
 using System.Text;
 
 namespace FrontHost
@@ -11,7 +10,7 @@ namespace FrontHost
         {
             Console.InputEncoding = Console.OutputEncoding = new UTF8Encoding(false);
             var directory = AppDomain.CurrentDomain.BaseDirectory;
-            using (args.Contains("--no-servers") ? null : new Servers(directory))
+            using (new Servers(directory))
             using (var front = new Front(directory))
             {
                 front.Start();

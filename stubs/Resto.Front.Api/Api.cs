@@ -99,6 +99,7 @@ namespace Resto.Front.Api.Data.Orders
 
     public interface IProduct
     {
+        Guid Id { get; }
         string Name { get; }
         string Description { get; }
     }

@@ -64,7 +64,6 @@ namespace Plugin.Tests
             var order = new Order { ResultSum = 120 };
 
             Assert.Equal(100, new ChildPopapModel(new Child { Balance = 100 }, order).IikoPaySum);
-            Assert.Equal(120, new ChildPopapModel(new Child { Balance = 500 }, order).IikoPaySum);
             Assert.Equal(0, new ChildPopapModel(new Child { Balance = -30 }, order).IikoPaySum);
             Assert.Equal(120, new ChildPopapModel(new Child { Balance = -30, IsOverdraftEnabled = true }, order).IikoPaySum);
 

@@ -6,6 +6,7 @@ using Plugin.App.Cache;
 using Plugin.App.Models;
 using Plugin.App.Queues;
 using Plugin.App.Workers;
+using Resto.Front.Api.Data.Orders;
 using Xunit;
 
 namespace Plugin.Tests
@@ -17,7 +18,12 @@ namespace Plugin.Tests
         {
             using (var front = Till.Start())
             {
-                front.Run("order", "add 120 Борщ", Till.Guest, "close", "add 10 Чай");
+                var queue = Path.Combine(front.GetConfigsDirectoryPath(), "OrdersSendQueue");
+                front.Run("order", "add 120 Борщ", Till.Guest);
+                Directory.Delete(queue);
+                front.Run("close");
+                Directory.CreateDirectory(queue);
+                front.Run(Till.Guest, "add 10 Чай");
                 front.Dispose();
 
                 using (Till.Start(front.GetConfigsDirectoryPath()))
@@ -25,6 +31,7 @@ namespace Plugin.Tests
                     var queued = PluginContext.OrdersSendQueue.Dequeue();
                     Assert.Equal(front.Current.Id.ToString(), queued.SchoolOrder.IikoId);
                     Assert.Equal("Борщ", queued.SchoolOrder.Items.Single().Product.Name);
+                    Assert.Equal(((IOrderProductItem)front.Current.Items[0]).Product.Id.ToString(), queued.SchoolOrder.Items[0].Product.IikoId);
                     Assert.Null(PluginContext.OrdersSendQueue.Peek());
                 }
             }

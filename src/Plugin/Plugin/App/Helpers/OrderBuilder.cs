@@ -26,7 +26,7 @@ namespace Plugin.App.Helpers
                             {
                                 Description = productItem.Product?.Description,
                                 Name = productItem.Product?.Name,
-                                IikoId = productItem.Id.ToString()
+                                IikoId = productItem.Product?.Id.ToString()
                             }
                         };
 

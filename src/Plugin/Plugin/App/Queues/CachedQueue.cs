@@ -12,6 +12,7 @@ namespace Plugin.App.Queues
         where T : class
     {
         private ICache<T> Cache { get; set; }
+        private long lastKey;
 
         public CachedQueue(ICache<T> cache)
         {
@@ -19,7 +20,10 @@ namespace Plugin.App.Queues
         }
 
         public void Enqueue(T item) 
-            => Cache.Set(DateTime.Now.Ticks.ToString(), item);
+        {
+            lock (Cache)
+                Cache.Set((lastKey = Math.Max(DateTime.Now.Ticks, lastKey + 1)).ToString(), item);
+        }
 
         public T Peek()
         {

@@ -109,12 +109,13 @@ namespace Plugin.App.Handlers.IikoNotifications
             {
                 if (order.Status == OrderStatus.Closed && !CompletedOrders.Contains(order.Id))
                 {
-                    CompletedOrders.Add(order.Id);
-
                     var posOrder = OrderBuilder.BuildOrder(order);
 
                     if (posOrder != null)
+                    {
                         PluginContext.OrdersSendQueue.Enqueue(posOrder);
+                        CompletedOrders.Add(order.Id);
+                    }
                 }
             }
             catch (Exception exception)
