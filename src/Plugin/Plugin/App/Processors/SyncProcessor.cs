@@ -22,15 +22,15 @@ namespace Plugin.App.Processors
 
         private static void TrySyncStores((Resto.Front.Api.UI.IViewManager viewManager, Resto.Front.Api.IReceiptPrinter receiptPrinter) arg)
         {
-            var groups = PluginContext.StoreIikoClient.GetStores();
+            var stores = PluginContext.StoreIikoClient.GetStores();
 
-            if (groups == null)
+            if (stores == null)
             {
                 arg.viewManager.ShowOkPopup("Ошибка", "Не удалось получить список складов списания на с POS-сервера");
                 return;
             }
 
-            if (!PluginContext.StoreClient.SendStores(groups))
+            if (!PluginContext.StoreClient.SendStores(stores))
             {
                 arg.viewManager.ShowOkPopup("Ошибка", "Не удалось отправить список складов списания на сервер школ");
                 return;
