@@ -16,8 +16,7 @@ namespace Plugin.App.Extensions
                 var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
                 using (XmlReader reader = XmlReader.Create(stringReader, settings))
                 {
-                    object result = xmlSerializer.Deserialize(reader);
-                    return (T)result;
+                    return (T)xmlSerializer.Deserialize(reader);
                 }
             }
         }

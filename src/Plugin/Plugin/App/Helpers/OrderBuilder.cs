@@ -47,13 +47,11 @@ namespace Plugin.App.Helpers
                     CheckoutOrderNumber = order.Number
                 };
 
-                var posOrder = new SendOrdersQueueData
+                return new SendOrdersQueueData
                 {
                     SchoolOrder = schoolOrder,
                     CustomerId = order.GetCustomer().IikoBizId
                 };
-
-                return posOrder;
             }
             catch (Exception ex)
             {

@@ -31,10 +31,10 @@ namespace Plugin.App.Queues
             if (!source.Any())
                 return null;
 
-            var result = source.Select(item => new {Index = long.Parse(item.Key), Value = item.Value});
-            var values = result?.OrderBy(item => item.Index);
-
-            return values?.FirstOrDefault()?.Value;
+            return source
+                .Select(item => new {Index = long.Parse(item.Key), Value = item.Value})
+                .OrderBy(item => item.Index)
+                .FirstOrDefault()?.Value;
         }
 
         public T Dequeue()
