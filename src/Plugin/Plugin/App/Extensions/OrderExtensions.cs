@@ -10,12 +10,12 @@ namespace Plugin.App.Extensions
         public static bool IsCustomerChanged(this IOrder order)
         {
             var currentCustomer = order.GetCustomer();
-            var extChild = PluginContext.Operations.TryGetOrderExternalDataByKey(order, "OrderExternalData")?.GetObjectFromJson<OrderExternalData>();
+            var externalData = PluginContext.Operations.TryGetOrderExternalDataByKey(order, "OrderExternalData")?.GetObjectFromJson<OrderExternalData>();
 
             if (!order.CustomerIds.Any())
-                return extChild != null;
+                return externalData != null;
 
-            return extChild == null || !extChild.PreviousCustomerId.Equals(currentCustomer.IikoBizId);
+            return externalData == null || !externalData.PreviousCustomerId.Equals(currentCustomer.IikoBizId);
         }
 
         public static bool IsCustomerHaveIikoBizId(this IOrder order)

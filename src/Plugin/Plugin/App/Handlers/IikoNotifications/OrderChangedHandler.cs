@@ -74,7 +74,7 @@ namespace Plugin.App.Handlers.IikoNotifications
                 var child = PluginContext.ChildClient.GetChild(order.GetCustomer().IikoBizId);
                 if (order.IsCustomerChanged())
                 {
-                    var extChild = new OrderExternalData()
+                    var externalData = new OrderExternalData()
                     {
                         PreviousCustomerId = order.GetCustomer().IikoBizId,
                     };
@@ -82,7 +82,7 @@ namespace Plugin.App.Handlers.IikoNotifications
                     PluginContext.Operations.TryEditCurrentOrder(
                         (x) => x.operationService.AddOrderExternalData(
                             "OrderExternalData",
-                            extChild.ToJson(),
+                            externalData.ToJson(),
                             false,
                             x.order,
                             PluginContext.Credentials));
